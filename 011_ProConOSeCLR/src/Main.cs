@@ -1,0 +1,102 @@
+using System.Iec61131Lib;
+
+namespace ProConOS_eCLR
+{
+    /// <summary>
+    /// IEC 61131-3 program: the runtime calls __Init, __RInit and rctor, and each forwards to every
+    /// function block instance in the same order.
+    /// </summary>
+    [PROGRAM]
+    public class Main
+    {
+        // vars
+        public DALI_ARR_UDT_DaliSet arrDaliData;
+
+		public DALI_UDT_DaliMailbox udtDaliMailBox;
+
+        public bool xActivate;
+        public bool xAllOff;
+        [FUNCTION_BLOCK]
+        public DALI_OnOffGroup_V1_00 DALI_OnOffGroup;
+
+        public bool xOn;
+        public bool xOff;
+        public byte bGroupAddress;
+        public bool xDiscoverDali;
+        [FUNCTION_BLOCK]
+        public DALI_State_V1_02 DALI_State;
+
+        public DALI_ARR_B_0_63 arrState;
+        public bool State_xActivate;
+        [FUNCTION_BLOCK]
+        public DALI_DimGroup_V1_00 DALI_DimGroup;
+
+        public bool xDimUp;
+
+        public bool xDimDown;
+        [FUNCTION_BLOCK]
+        public AXL_DALI_InputPD_1 AXL_DALI_InputPD;
+
+        public short iChannel;
+
+        [FUNCTION_BLOCK]
+        public AXL_DALI_OutputPD_2 AXL_DALI_OutputPD;
+
+        /// <summary>
+        /// DALI_Server is the only block with no input or output fields declared here.
+        /// </summary>
+        [FUNCTION_BLOCK]
+        public DALI_Server_2 DALI_Server;
+
+        public void __Init()
+        {
+			DALI_OnOffGroup.__Init();
+			
+			DALI_State.__Init();
+			
+			DALI_DimGroup.__Init();
+			
+			AXL_DALI_InputPD.__Init();
+			// iChannel starts at 1 on cold init only; __RInit does not reset it, so a changed
+			// channel survives a warm restart.
+			this.iChannel = (short) 1;
+			AXL_DALI_OutputPD.__Init();
+			
+			DALI_Server.__Init();
+        }
+
+        /// <summary>
+        /// Warm restart re-initialises the blocks but leaves this program's own variables
+        /// untouched.
+        /// </summary>
+        public void __RInit()
+        {
+			DALI_OnOffGroup.__RInit();
+			
+			DALI_State.__RInit();
+			
+			DALI_DimGroup.__RInit();
+			
+			AXL_DALI_InputPD.__RInit();
+			
+			AXL_DALI_OutputPD.__RInit();
+			
+			DALI_Server.__RInit();
+        }
+
+        public void rctor()
+        {
+			DALI_OnOffGroup.rctor();
+			
+			DALI_State.rctor();
+			
+			DALI_DimGroup.rctor();
+			
+			AXL_DALI_InputPD.rctor();
+			
+			AXL_DALI_OutputPD.rctor();
+			
+			DALI_Server.rctor();
+		}
+	}
+}
