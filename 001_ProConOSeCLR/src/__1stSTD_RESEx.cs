@@ -4,7 +4,6 @@ using Eclr;
 using Eclr.Pcos;
 using PhoenixContact;
 using Symix.Symedit.Targetsystem.FrodeClr;
-using Symix.Symedit.Tracesystem;
 using System.Iec61131Lib;
 using System.Runtime.InteropServices;
 

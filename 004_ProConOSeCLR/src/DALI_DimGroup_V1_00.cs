@@ -1,6 +1,5 @@
 using System;
 using System.Iec61131Lib;
-using System.Iec61131.Tc2_Standard;
 
 namespace ProConOS_eCLR
 {

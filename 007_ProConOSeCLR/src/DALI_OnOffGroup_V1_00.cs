@@ -1,7 +1,4 @@
 using System.Iec61131Lib;
-using pcoslib;
-using __1stSTD_RESEx;
-using Iec61131Standard;
 
 namespace ProConOS_eCLR
 {

@@ -1,10 +1,7 @@
 namespace ProConOS_eCLR {
 using System;
 using System.Iec61131Lib;
-using __1stSTD_RESEx;
-using Iec61131Standard;
 using Eclr;
-using Bit_Util;
 using s = System.Int16;
 using by = System.Byte;
 using w = System.UInt16;
@@ -246,6 +243,10 @@ TON_Interval.__Init();
 public unsafe void __RInit() {
     (*__R).__RInit();
 } // End Function __RInit
+
+public unsafe void rctor() {
+    (*__R).rctor();
+}
 } // End Class DALI_Server_2
 
 public struct __DALI_Server_2
