@@ -17,36 +17,36 @@ namespace ProConOS_eCLR
         public bool xActivate;
         public bool xAllOff;
         [FUNCTION_BLOCK]
-        public DALI_OnOffGroup_V1_00 DALI_OnOffGroup;
+        public DALI_OnOffGroup_V1_00 DALI_OnOffGroup = new DALI_OnOffGroup_V1_00();
 
         public bool xOn;
         public bool xOff;
         public byte bGroupAddress;
         public bool xDiscoverDali;
         [FUNCTION_BLOCK]
-        public DALI_State_V1_02 DALI_State;
+        public DALI_State_V1_02 DALI_State = new DALI_State_V1_02();
 
         public DALI_ARR_B_0_63 arrState;
         public bool State_xActivate;
         [FUNCTION_BLOCK]
-        public DALI_DimGroup_V1_00 DALI_DimGroup;
+        public DALI_DimGroup_V1_00 DALI_DimGroup = new DALI_DimGroup_V1_00();
 
         public bool xDimUp;
 
         public bool xDimDown;
         [FUNCTION_BLOCK]
-        public AXL_DALI_InputPD_1 AXL_DALI_InputPD;
+        public AXL_DALI_InputPD_1 AXL_DALI_InputPD = new AXL_DALI_InputPD_1();
 
         public short iChannel;
 
         [FUNCTION_BLOCK]
-        public AXL_DALI_OutputPD_2 AXL_DALI_OutputPD;
+        public AXL_DALI_OutputPD_2 AXL_DALI_OutputPD = new AXL_DALI_OutputPD_2();
 
         /// <summary>
         /// DALI_Server is the only block with no input or output fields declared here.
         /// </summary>
         [FUNCTION_BLOCK]
-        public DALI_Server_2 DALI_Server;
+        public DALI_Server_2 DALI_Server = new DALI_Server_2();
 
         public void __Init()
         {
@@ -98,5 +98,36 @@ namespace ProConOS_eCLR
 			
 			DALI_Server.rctor();
 		}
+
+        /// <summary>
+        /// The program's body: reads the module's input area, runs the blocks on the mailbox, and
+        /// writes the server's output word into the module's output area.
+        /// </summary>
+        public unsafe void __Process(__CSS a)
+        {
+            AXL_DALI_InputPD.iChannel = iChannel;
+            AXL_DALI_InputPD.arrInputPD = STD_RES.arrInputPD;
+            AXL_DALI_InputPD.__Process(a);
+            fixed (DALI_UDT_DaliMailbox* pMailBox = &udtDaliMailBox)
+            fixed (DALI_ARR_B_0_7* pOutputPD = &STD_RES.arrOutputPD)
+            {
+                DALI_OnOffGroup.xOn = xOn;
+                DALI_OnOffGroup.xOff = xOff;
+                DALI_OnOffGroup.bGroupAddress = bGroupAddress;
+                DALI_OnOffGroup.udtDaliMailbox = pMailBox;
+                DALI_OnOffGroup.__Process(a);
+
+                DALI_DimGroup.xDimUp = xDimUp;
+                DALI_DimGroup.xDimDown = xDimDown;
+                DALI_DimGroup.bGroupAddress = bGroupAddress;
+                DALI_DimGroup.udtDaliMailbox = pMailBox;
+                DALI_DimGroup.__Process(a);
+
+                AXL_DALI_OutputPD.iChannel = iChannel;
+                AXL_DALI_OutputPD.dwOutputPD = DALI_Server.dwOutputPD;
+                AXL_DALI_OutputPD.arrOutputPD = pOutputPD;
+                AXL_DALI_OutputPD.__Process(a);
+            }
+        }
 	}
 }
