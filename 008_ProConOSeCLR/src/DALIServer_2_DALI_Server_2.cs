@@ -38,6 +38,15 @@ public d dwInputPD;
 public b xActive;
 public b xDaliDiscovered;
 public b xError;
+/// <summary>
+/// Diagnostic code, copied into udtDiag.wDiagCode. A mailbox request that fails ends with the
+/// code in its wError.
+/// 16#0000: no error.
+/// 16#0001: the module did not echo a frame within TON_Timeout; the pending request ends.
+/// 16#0002: the module did not echo a frame within TON_HW_Timeout: latched in RS_Timeout (xError),
+/// the server sends nothing until a new activation.
+/// 16#0004: a query got no answer (mailbox wError).
+/// </summary>
 public w wDiagCode;
 public d dwOutputPD;
 public DALI_UDT_SERVER_DIAG udtDiag;
@@ -66,7 +75,7 @@ public s iReadDevNum;
 public s iReadSceneCounter;
 public DALI_ARR_USI_0_63 arrReadDevStep;
 /// <summary>
-/// Request flags sized 0 to 16 for sixteen scenes; the extra slot lets scene numbers index from 1.
+/// Requests waiting to be sent to bGroupAdress: [0] all off, [1] to [16] light scene 1 to 16.
 /// </summary>
 public DALI_ARR_X_0_16 arrSceneReq;
 public DALI_ARR_B_0_16 arrGroupReg;
@@ -246,6 +255,169 @@ public unsafe void __RInit() {
 
 public unsafe void rctor() {
     (*__R).rctor();
+}
+
+//////////////////////////////////////////////////////////////////////
+// Function __Process
+// Steps: 0 inactive, 1 start, 10 choose the next frame, 20 send it after the pause of TP_Wait,
+// 21 wait for the module's echo and go on at iOldStep, 30 mailbox request done, 40 ping done,
+// 90 module failed.
+public unsafe void __Process(__CSS a) {
+fixed (b* pSceneReq = &arrSceneReq.Anchor) {
+// Edges; each request waits in arrSceneReq until it is sent
+R_TRIG_Activate.CLK = xActivate; R_TRIG_Activate.__Process();
+R_TRIG_AllOff.CLK = xAllOff; R_TRIG_AllOff.__Process(); pSceneReq[0] |= R_TRIG_AllOff.Q;
+R_TRIG_Scene1.CLK = xLightScene01; R_TRIG_Scene1.__Process(); pSceneReq[1] |= R_TRIG_Scene1.Q;
+R_TRIG_Scene2.CLK = xLightScene02; R_TRIG_Scene2.__Process(); pSceneReq[2] |= R_TRIG_Scene2.Q;
+R_TRIG_Scene3.CLK = xLightScene03; R_TRIG_Scene3.__Process(); pSceneReq[3] |= R_TRIG_Scene3.Q;
+R_TRIG_Scene4.CLK = xLightScene04; R_TRIG_Scene4.__Process(); pSceneReq[4] |= R_TRIG_Scene4.Q;
+R_TRIG_Scene5.CLK = xLightScene05; R_TRIG_Scene5.__Process(); pSceneReq[5] |= R_TRIG_Scene5.Q;
+R_TRIG_Scene6.CLK = xLightScene06; R_TRIG_Scene6.__Process(); pSceneReq[6] |= R_TRIG_Scene6.Q;
+R_TRIG_Scene7.CLK = xLightScene07; R_TRIG_Scene7.__Process(); pSceneReq[7] |= R_TRIG_Scene7.Q;
+R_TRIG_Scene8.CLK = xLightScene08; R_TRIG_Scene8.__Process(); pSceneReq[8] |= R_TRIG_Scene8.Q;
+R_TRIG_Scene9.CLK = xLightScene09; R_TRIG_Scene9.__Process(); pSceneReq[9] |= R_TRIG_Scene9.Q;
+R_TRIG_Scene10.CLK = xLightScene10; R_TRIG_Scene10.__Process(); pSceneReq[10] |= R_TRIG_Scene10.Q;
+R_TRIG_Scene11.CLK = xLightScene11; R_TRIG_Scene11.__Process(); pSceneReq[11] |= R_TRIG_Scene11.Q;
+R_TRIG_Scene12.CLK = xLightScene12; R_TRIG_Scene12.__Process(); pSceneReq[12] |= R_TRIG_Scene12.Q;
+R_TRIG_Scene13.CLK = xLightScene13; R_TRIG_Scene13.__Process(); pSceneReq[13] |= R_TRIG_Scene13.Q;
+R_TRIG_Scene14.CLK = xLightScene14; R_TRIG_Scene14.__Process(); pSceneReq[14] |= R_TRIG_Scene14.Q;
+R_TRIG_Scene15.CLK = xLightScene15; R_TRIG_Scene15.__Process(); pSceneReq[15] |= R_TRIG_Scene15.Q;
+R_TRIG_Scene16.CLK = xLightScene16; R_TRIG_Scene16.__Process(); pSceneReq[16] |= R_TRIG_Scene16.Q;
+
+// Ping every tPingInterval (10 minutes where it is 0) while xPing is set
+R_TRIG_Activate_Ping.CLK = xPing; R_TRIG_Activate_Ping.__Process();
+F_TRIG_Activate_Ping.CLK = xPing; F_TRIG_Activate_Ping.__Process();
+if (R_TRIG_Activate_Ping.Q) xPing_Activate = true;
+if (F_TRIG_Activate_Ping.Q) xPing_Activate = false;
+TON_Interval.IN = xPing_Activate & !xPingTimer;
+TON_Interval.PT = tPingInterval > 0 ? tPingInterval : 600000u;
+TON_Interval.__Process();
+xPingTimer = TON_Interval.Q;
+xPingSend |= xPingTimer;
+
+// Activation
+if (R_TRIG_Activate.Q) {
+    xInit = true;
+    xActive = true;
+    iStep = 1;
+}
+if (!xActivate & xActive) {
+    xActive = false;
+    udtDaliMailbox->xReady = false;
+    // A request taken but not done stays posted for the next activation
+    udtDaliMailbox->xBusy = false;
+    iStep = 0;
+}
+if (!xActive) {
+    // Inactive, the output toggle follows the echo, so the module takes no frame
+    xCommNewCommand = (dwInputPD & 0x01000000u) != 0;
+    dwOutputPD = dwOutputPD & 0xFEFFFFFFu | dwInputPD & 0x01000000u;
+}
+
+// Supervision of the module's echo
+TON_Timeout.IN = iStep == 21;
+TON_Timeout.PT = 500u;
+TON_Timeout.__Process();
+TON_HW_Timeout.IN = iStep == 21;
+TON_HW_Timeout.PT = 2000u;
+TON_HW_Timeout.__Process();
+RS_Timeout.SET = TON_HW_Timeout.Q;
+RS_Timeout.RESET1 = R_TRIG_Activate.Q;
+RS_Timeout.__Process();
+xError = RS_Timeout.Q1;
+if (TON_Timeout.Q) {
+    wDiagCode = 0x0001;
+    if (udtDaliMailbox->xBusy) {
+        udtDaliMailbox->wError = wDiagCode;
+        udtDaliMailbox->xNewData = true;
+        udtDaliMailbox->xRequest = false;
+        udtDaliMailbox->xBusy = false;
+    }
+}
+if (RS_Timeout.Q1 & iStep == 21) {
+    wDiagCode = 0x0002;
+    udtDaliMailbox->xReady = false;
+    iStep = 90;
+}
+
+__temp_1 = false;
+if (iStep == 1) {
+    xInit = false;
+    wDiagCode = 0;
+    arrSceneReq = new DALI_ARR_X_0_16();
+    xPingSend = false;
+    udtDaliMailbox->xReady = true;
+    iStep = 10;
+}
+if (iStep == 10) {
+    int iReq = 0;
+    while (iReq <= 16 && !pSceneReq[iReq]) iReq++;
+    if (udtDaliMailbox->xRequest & !udtDaliMailbox->xBusy) {
+        udtDaliMailbox->xBusy = true;
+        Send((by)(udtDaliMailbox->wCommand >> 8), (by)udtDaliMailbox->wCommand, udtDaliMailbox->xSendTwice, 30);
+    }
+    else if (iReq <= 16) {
+        // OFF or GO TO SCENE n - 1 to the group, or broadcast
+        pSceneReq[iReq] = false;
+        Send(bGroupAdress <= 15 ? (by)(0x81 | bGroupAdress << 1) : (by)0xFF, iReq == 0 ? (by)0x00 : (by)(0x0F + iReq), false, 10);
+    }
+    else if (xPingSend) {
+        xPingSend = false;
+        Send(0xAD, 0x00, false, 40);
+    }
+}
+if (iStep == 20 & !TP_Wait.Q) {
+    xCommNewCommand = !xCommNewCommand;
+    dwOutputPD = (xCommNewCommand ? 0x01000000u : 0) | (xCommRepeatCommand ? 0x02000000u : 0)
+        | (xCommBroadcast ? 0x00800000u : 0) | (d)bCommAddr << 17 | (xCommSelectorBit ? 0x00010000u : 0) | (d)bCommCommand << 8;
+    iStep = 21;
+}
+if (iStep == 21) {
+    xCommNDR = ((dwInputPD & 0x01000000u) != 0) == xCommNewCommand;
+    xCommAnswerNo = (dwInputPD & 0x02000000u) != 0;
+    bCommAnswer = (by)(dwInputPD >> 8);
+    if (xCommNDR) {
+        __temp_1 = true;
+        iStep = iOldStep;
+    }
+}
+if (iStep == 30) {
+    // The request may have ended already by TON_Timeout
+    if (udtDaliMailbox->xBusy) {
+        udtDaliMailbox->wAnswer = xCommAnswerNo ? (w)0 : bCommAnswer;
+        udtDaliMailbox->wError = xCommAnswerNo ? (w)0x0004 : (w)0;
+        udtDaliMailbox->xNewData = true;
+        udtDaliMailbox->xRequest = false;
+        udtDaliMailbox->xBusy = false;
+    }
+    iStep = 10;
+}
+if (iStep == 40) {
+    udiPingCnt++;
+    udtDiag.udiPingCnt = udiPingCnt;
+    iStep = 10;
+}
+
+// The pause between frames starts when one is done
+TP_Wait.IN = __temp_1;
+TP_Wait.PT = 20u;
+TP_Wait.__Process();
+udtDiag.wDiagCode = wDiagCode;
+}
+} // End Function __Process
+
+/// <summary>
+/// Sets the next frame (DALI address byte, data byte, sent twice or once) and goes to step 20 to
+/// send it; its answer is handled in step iReturn.
+/// </summary>
+private void Send(by bAddressByte, by bData, b xTwice, s iReturn) {
+    xCommBroadcast = (bAddressByte & 0x80) != 0;
+    bCommAddr = (by)(bAddressByte >> 1 & 0x3F);
+    xCommSelectorBit = (bAddressByte & 0x01) != 0;
+    bCommCommand = bData;
+    xCommRepeatCommand = xTwice;
+    iOldStep = iReturn;
+    iStep = 20;
 }
 } // End Class DALI_Server_2
 

@@ -109,8 +109,18 @@ namespace ProConOS_eCLR
             AXL_DALI_InputPD.arrInputPD = STD_RES.arrInputPD;
             AXL_DALI_InputPD.__Process(a);
             fixed (DALI_UDT_DaliMailbox* pMailBox = &udtDaliMailBox)
+            fixed (DALI_ARR_UDT_DaliSet* pDaliData = &arrDaliData)
             fixed (DALI_ARR_B_0_7* pOutputPD = &STD_RES.arrOutputPD)
             {
+                DALI_Server.xActivate = xActivate;
+                DALI_Server.xDiscoverDali = xDiscoverDali;
+                DALI_Server.xAllOff = xAllOff;
+                DALI_Server.bGroupAdress = bGroupAddress;
+                DALI_Server.dwInputPD = AXL_DALI_InputPD.dwInputPD;
+                DALI_Server.arrDaliData = pDaliData;
+                DALI_Server.udtDaliMailbox = pMailBox;
+                DALI_Server.__Process(a);
+
                 DALI_OnOffGroup.xOn = xOn;
                 DALI_OnOffGroup.xOff = xOff;
                 DALI_OnOffGroup.bGroupAddress = bGroupAddress;
