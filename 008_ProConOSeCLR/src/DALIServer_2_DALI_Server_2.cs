@@ -45,7 +45,8 @@ public b xError;
 /// 16#0001: the module did not echo a frame within TON_Timeout; the pending request ends.
 /// 16#0002: the module did not echo a frame within TON_HW_Timeout: latched in RS_Timeout (xError),
 /// the server sends nothing until a new activation.
-/// 16#0004: a query got no answer (mailbox wError).
+/// 16#0004: a query got no answer (mailbox wError; a gear's wError while its usiErrorCnt is above 0).
+/// 16#0008: a gear's operating minutes reached its diOperatingLimit (the gear's wError).
 /// </summary>
 public w wDiagCode;
 public d dwOutputPD;
@@ -89,6 +90,12 @@ public d ConfigurationHeartBeatET;
 public b ConfigurationHeartBeatFailure;
 public b ConfigurationHeartBeat;
 public d ConfigurationOutData;
+/// <summary>Time in ms that the web interface may leave ConfigurationHeartBeat unchanged.</summary>
+public const d tConfigurationHeartBeat = 10000u;
+/// <summary>Queries that a gear may leave unanswered in a row before it loses xConnect.</summary>
+public const by usiErrorLimit = 5;
+/// <summary>Device data queries of arrReadDevStep 0 to 11; 12 reads the scenes, 13 and 14 are 0 and 1 again.</summary>
+private static readonly by[] arrReadCommand = { 0xA0, 0x90, 0xA1, 0xA2, 0xA3, 0xA4, 0xA5, 0x97, 0x98, 0x99, 0xC0, 0xC1 };
 public s ServerVersion;
 public b xPing_Activate;
 public b xPingTimer;
@@ -217,6 +224,8 @@ public void __Init() {
 // Group address defaults to 255 so an unconfigured instance starts with that group byte, not 0;
 // set it explicitly before using xAllOff on a real group.
 bGroupAdress = 255;
+// iLoop is the short address being discovered; 64: no discovery running
+iLoop = 64;
 TON_Timeout.__Init();
 R_TRIG_AllOff.__Init();
 R_TRIG_Scene1.__Init();
@@ -261,9 +270,14 @@ public unsafe void rctor() {
 // Function __Process
 // Steps: 0 inactive, 1 start, 10 choose the next frame, 20 send it after the pause of TP_Wait,
 // 21 wait for the module's echo and go on at iOldStep, 30 mailbox request done, 40 ping done,
-// 90 module failed.
+// 50 discovery answer, 70 device data answer, 80 configuration mode, 90 module failed,
+// 100 to 159 the frames of a write-back, 160 write-back done.
 public unsafe void __Process(__CSS a) {
-fixed (b* pSceneReq = &arrSceneReq.Anchor) {
+fixed (b* pSceneReq = &arrSceneReq.Anchor)
+fixed (by* pReadDevStep = &arrReadDevStep.Anchor) {
+DALI_UDT_DaliSet* pSet;
+int* pMinutes = &__R->arrOperatingMinutes.Anchor;
+s iMinutes = (s)(PlcClock.Milliseconds / 60000u);
 // Edges; each request waits in arrSceneReq until it is sent
 R_TRIG_Activate.CLK = xActivate; R_TRIG_Activate.__Process();
 R_TRIG_AllOff.CLK = xAllOff; R_TRIG_AllOff.__Process(); pSceneReq[0] |= R_TRIG_AllOff.Q;
@@ -295,7 +309,27 @@ TON_Interval.__Process();
 xPingTimer = TON_Interval.Q;
 xPingSend |= xPingTimer;
 
+R_TRIG_Discover.CLK = xDiscoverDali; R_TRIG_Discover.__Process();
+if (R_TRIG_Discover.Q) {
+    xDaliDiscovered = false;
+    iLoop = 0;
+}
+
+// Configuration mode: the web interface toggles ConfigurationHeartBeat
+ConfigurationHeartBeatRun = ConfigurationModeActive & ConfigurationHeartBeat == __temp_34;
+__temp_34 = ConfigurationHeartBeat;
+ConfigurationHeartBeatTimer.IN = ConfigurationHeartBeatRun;
+ConfigurationHeartBeatTimer.PT = tConfigurationHeartBeat;
+ConfigurationHeartBeatTimer.__Process();
+ConfigurationHeartBeatET = ConfigurationHeartBeatTimer.ET;
+ConfigurationHeartBeatFailure = (ConfigurationHeartBeatFailure | ConfigurationHeartBeatTimer.Q) & EnableConfigurationMode;
+
 // Activation
+if (!xActive) {
+    // Inactive, the output toggle follows the echo, so the module takes no frame
+    xCommNewCommand = (dwInputPD & 0x01000000u) != 0;
+    dwOutputPD = dwOutputPD & 0xFEFFFFFFu | dwInputPD & 0x01000000u;
+}
 if (R_TRIG_Activate.Q) {
     xInit = true;
     xActive = true;
@@ -306,12 +340,8 @@ if (!xActivate & xActive) {
     udtDaliMailbox->xReady = false;
     // A request taken but not done stays posted for the next activation
     udtDaliMailbox->xBusy = false;
+    ConfigurationModeActive = false;
     iStep = 0;
-}
-if (!xActive) {
-    // Inactive, the output toggle follows the echo, so the module takes no frame
-    xCommNewCommand = (dwInputPD & 0x01000000u) != 0;
-    dwOutputPD = dwOutputPD & 0xFEFFFFFFu | dwInputPD & 0x01000000u;
 }
 
 // Supervision of the module's echo
@@ -347,12 +377,19 @@ if (iStep == 1) {
     arrSceneReq = new DALI_ARR_X_0_16();
     xPingSend = false;
     udtDaliMailbox->xReady = true;
+    iOldMinutes = iMinutes;
     iStep = 10;
 }
 if (iStep == 10) {
     int iReq = 0;
     while (iReq <= 16 && !pSceneReq[iReq]) iReq++;
-    if (udtDaliMailbox->xRequest & !udtDaliMailbox->xBusy) {
+    iWriteDevNum = 0;
+    while (iWriteDevNum <= 63 && !(&arrDaliData->Anchor + iWriteDevNum)->xAnyChange) iWriteDevNum++;
+    if (EnableConfigurationMode & !ConfigurationHeartBeatFailure) {
+        ConfigurationModeActive = true;
+        iStep = 80;
+    }
+    else if (udtDaliMailbox->xRequest & !udtDaliMailbox->xBusy) {
         udtDaliMailbox->xBusy = true;
         Send((by)(udtDaliMailbox->wCommand >> 8), (by)udtDaliMailbox->wCommand, udtDaliMailbox->xSendTwice, 30);
     }
@@ -364,6 +401,26 @@ if (iStep == 10) {
     else if (xPingSend) {
         xPingSend = false;
         Send(0xAD, 0x00, false, 40);
+    }
+    else if (iLoop <= 63) {
+        // QUERY CONTROL GEAR PRESENT
+        Send((by)(iLoop << 1 | 1), 0x91, false, 50);
+    }
+    else if (iWriteDevNum <= 63) {
+        iStep = 100;
+    }
+    else {
+        // Device data of the connected gear in turn
+        if (!(&arrDaliData->Anchor + iReadDevNum)->xConnect) NextReadDev();
+        pSet = &arrDaliData->Anchor + iReadDevNum;
+        if (pSet->xConnect) {
+            if (pSet->xReadAll) {
+                pSet->xReadAll = false;
+                pReadDevStep[iReadDevNum] = 0;
+            }
+            __temp_24 = (sbyte)pReadDevStep[iReadDevNum];
+            Send((by)(iReadDevNum << 1 | 1), __temp_24 == 12 ? (by)(0xB0 + iReadSceneCounter) : arrReadCommand[__temp_24 % 13], false, 70);
+        }
     }
 }
 if (iStep == 20 & !TP_Wait.Q) {
@@ -397,6 +454,122 @@ if (iStep == 40) {
     udtDiag.udiPingCnt = udiPingCnt;
     iStep = 10;
 }
+if (iStep == 50) {
+    pSet = &arrDaliData->Anchor + iLoop;
+    pSet->xConnect = !xCommAnswerNo;
+    if (pSet->xConnect) {
+        pSet->usiAddress = (by)iLoop;
+        pSet->usiErrorCnt = 0;
+        pReadDevStep[iLoop] = 0;
+    }
+    iLoop++;
+    xDaliDiscovered = iLoop > 63;
+    iStep = 10;
+}
+if (iStep == 70) {
+    pSet = &arrDaliData->Anchor + iReadDevNum;
+    __temp_24 = (sbyte)pReadDevStep[iReadDevNum];
+    if (xCommAnswerNo) {
+        if (pSet->usiErrorCnt < 255) pSet->usiErrorCnt++;
+        if (pSet->usiErrorCnt >= usiErrorLimit) pSet->xConnect = false;
+        NextReadDev();
+    }
+    else {
+        pSet->usiErrorCnt = 0;
+        switch (__temp_24 % 13) {
+            case 0: pSet->usiActLevel = bCommAnswer; break;
+            case 1: pSet->bState = bCommAnswer; break;
+            case 2: pSet->usiMaxLevel = bCommAnswer; break;
+            case 3: pSet->usiMinLevel = bCommAnswer; break;
+            case 4: pSet->usiPwrOnLevel = bCommAnswer; break;
+            case 5: pSet->usiSysFailLevel = bCommAnswer; break;
+            case 6: pSet->bFadeTime_Rate = bCommAnswer; break;
+            case 7: pSet->bVersion = bCommAnswer; break;
+            case 8: pSet->bDTR = bCommAnswer; break;
+            case 9: pSet->usiDeviceType = bCommAnswer; break;
+            case 10: pSet->wGroups = (w)(pSet->wGroups & 0xFF00 | bCommAnswer); break;
+            case 11: pSet->wGroups = (w)(pSet->wGroups & 0x00FF | bCommAnswer << 8); break;
+            case 12:
+                *(&pSet->arrSceneLevel.Anchor + iReadSceneCounter) = bCommAnswer;
+                // bit n of wScenes: scene n is not MASK
+                pSet->wScenes = (w)(pSet->wScenes & ~(1 << iReadSceneCounter) | (bCommAnswer != 255 ? 1 << iReadSceneCounter : 0));
+                break;
+        }
+        if (__temp_24 == 12) {
+            iReadSceneCounter++;
+            if (iReadSceneCounter > 15) {
+                pReadDevStep[iReadDevNum] = 13;
+                pSet->xNewData = true;
+                NextReadDev();
+            }
+        }
+        else if (__temp_24 == 14) {
+            pReadDevStep[iReadDevNum] = 13;
+            NextReadDev();
+        }
+        else {
+            pReadDevStep[iReadDevNum]++;
+        }
+    }
+    iStep = 10;
+}
+if (iStep == 80) {
+    if (EnableConfigurationMode & !ConfigurationHeartBeatFailure) {
+        dwOutputPD = ConfigurationOutData;
+        ConfigurationInData = dwInputPD;
+    }
+    else {
+        // The server's toggle goes on from the last one that the module took
+        ConfigurationModeActive = false;
+        xCommNewCommand = (dwOutputPD & 0x01000000u) != 0;
+        iStep = 10;
+    }
+}
+if (iStep >= 100 & iStep < 160) {
+    // Write-back to gear iWriteDevNum: DTR, then STORE DTR AS MAX LEVEL, MIN LEVEL, SYSTEM FAILURE
+    // LEVEL, POWER ON LEVEL, FADE TIME, FADE RATE; ADD TO or REMOVE FROM GROUP 0 to 15; DTR, then
+    // STORE DTR AS SCENE 0 to 15. Configuration commands are sent twice.
+    pSet = &arrDaliData->Anchor + iWriteDevNum;
+    __temp_25 = (sbyte)(iStep - 100);
+    if (__temp_25 < 12) {
+        __temp_20 = (__temp_25 / 2) switch {
+            0 => pSet->usiMaxLevel,
+            1 => pSet->usiMinLevel,
+            2 => pSet->usiSysFailLevel,
+            3 => pSet->usiPwrOnLevel,
+            4 => (w)(pSet->bFadeTime_Rate >> 4),
+            _ => (w)(pSet->bFadeTime_Rate & 0x0F),
+        };
+        if (__temp_25 % 2 == 0) Send(0xA3, (by)__temp_20, false, (s)(iStep + 1));
+        else Send((by)(iWriteDevNum << 1 | 1), (by)(0x2A + __temp_25 / 2), true, (s)(iStep + 1));
+    }
+    else if (__temp_25 < 28) {
+        __temp_25 -= 12;
+        Send((by)(iWriteDevNum << 1 | 1), (by)(((pSet->wGroups >> __temp_25 & 1) != 0 ? 0x60 : 0x70) + __temp_25), true, (s)(iStep + 1));
+    }
+    else if (__temp_25 % 2 == 0) {
+        Send(0xA3, *(&pSet->arrSceneLevel.Anchor + (__temp_25 - 28) / 2), false, (s)(iStep + 1));
+    }
+    else {
+        Send((by)(iWriteDevNum << 1 | 1), (by)(0x40 + (__temp_25 - 28) / 2), true, (s)(iStep + 1));
+    }
+}
+if (iStep == 160) {
+    // Read the gear again
+    (&arrDaliData->Anchor + iWriteDevNum)->xAnyChange = false;
+    pReadDevStep[iWriteDevNum] = 0;
+    iStep = 10;
+}
+
+// Operating minutes of the lit gear, each full minute of the runtime clock while active
+__temp_26 = xActive & iMinutes != iOldMinutes;
+if (__temp_26) iOldMinutes = iMinutes;
+for (int n = 0; n <= 63; n++) {
+    pSet = &arrDaliData->Anchor + n;
+    if (__temp_26 & pSet->xConnect & pSet->usiActLevel > 0) pMinutes[n]++;
+    pSet->diOperatingMinutes = pMinutes[n];
+    pSet->wError = (w)((pSet->usiErrorCnt > 0 ? 0x0004 : 0) | (pSet->diOperatingLimit > 0 & pMinutes[n] >= pSet->diOperatingLimit ? 0x0008 : 0));
+}
 
 // The pause between frames starts when one is done
 TP_Wait.IN = __temp_1;
@@ -405,6 +578,15 @@ TP_Wait.__Process();
 udtDiag.wDiagCode = wDiagCode;
 }
 } // End Function __Process
+
+/// <summary>Moves iReadDevNum on to the next connected gear, if there is one.</summary>
+private unsafe void NextReadDev() {
+    for (int n = 0; n <= 63; n++) {
+        iReadDevNum = (s)((iReadDevNum + 1) % 64);
+        if ((&arrDaliData->Anchor + iReadDevNum)->xConnect) break;
+    }
+    iReadSceneCounter = 0;
+}
 
 /// <summary>
 /// Sets the next frame (DALI address byte, data byte, sent twice or once) and goes to step 20 to
