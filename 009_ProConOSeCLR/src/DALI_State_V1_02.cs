@@ -18,7 +18,8 @@ namespace ProConOS_eCLR {
         
         /// <summary>
         /// Passed by pointer as VAR_IN_OUT, so writes go straight to the caller's state array
-        /// rather than a copy.
+        /// rather than a copy. Element n is the STATUS byte of short address n, or 16#FF where the
+        /// last query got no answer.
         /// </summary>
         public unsafe DALI_ARR_B_0_63* arrState;
         
@@ -62,6 +63,49 @@ namespace ProConOS_eCLR {
         }
         
         public void rctor() {
+        }
+        
+        /// <summary>
+        /// Step 0: after tDelay, QUERY STATUS of iAddr through the free mailbox. Step 1: its answer.
+        /// </summary>
+        public unsafe void __Process(__CSS a) {
+            xActive = xActivate;
+            if (iDelay > 0) {
+                tDelay = (uint)iDelay;
+            }
+            TON_Delay.IN = xActivate & iStep == 0;
+            TON_Delay.PT = tDelay;
+            TON_Delay.__Process();
+            if (iStep == 0) {
+                __temp_1 = !udtMailboxData->xBusy & !udtMailboxData->xRequest;
+                if (TON_Delay.Q & __temp_1) {
+                    __temp_3 = (ushort)((iAddr << 1 | 1) << 8 | 0x90);
+                    udtMailboxData->wCommand = __temp_3;
+                    udtMailboxData->xSendTwice = false;
+                    udtMailboxData->xNewData = false;
+                    udtMailboxData->xRequest = true;
+                    iCheckDeviceNo = iAddr;
+                    iStep = 1;
+                }
+            }
+            else if (iStep == 1) {
+                // Its own answer is taken even after xActivate has fallen
+                if (udtMailboxData->xNewData) {
+                    udtMailboxData->xNewData = false;
+                    __temp_2 = udtMailboxData->wError == 0;
+                    if (__temp_2) {
+                        *((byte*)arrState + iAddr) = (byte)udtMailboxData->wAnswer;
+                    }
+                    else {
+                        *((byte*)arrState + iAddr) = 0xFF;
+                        fixed (byte* pErrorCounter = &arrErrorCounter.Anchor) {
+                            pErrorCounter[iAddr]++;
+                        }
+                    }
+                    iAddr = iAddr >= 63 ? (short)0 : (short)(iAddr + 1);
+                    iStep = 0;
+                }
+            }
         }
     }
 }

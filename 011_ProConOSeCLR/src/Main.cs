@@ -110,6 +110,7 @@ namespace ProConOS_eCLR
             AXL_DALI_InputPD.__Process(a);
             fixed (DALI_UDT_DaliMailbox* pMailBox = &udtDaliMailBox)
             fixed (DALI_ARR_UDT_DaliSet* pDaliData = &arrDaliData)
+            fixed (DALI_ARR_B_0_63* pState = &arrState)
             fixed (DALI_ARR_B_0_7* pOutputPD = &STD_RES.arrOutputPD)
             {
                 DALI_Server.xActivate = xActivate;
@@ -132,6 +133,11 @@ namespace ProConOS_eCLR
                 DALI_DimGroup.bGroupAddress = bGroupAddress;
                 DALI_DimGroup.udtDaliMailbox = pMailBox;
                 DALI_DimGroup.__Process(a);
+
+                DALI_State.xActivate = State_xActivate;
+                DALI_State.udtMailboxData = pMailBox;
+                DALI_State.arrState = pState;
+                DALI_State.__Process(a);
 
                 AXL_DALI_OutputPD.iChannel = iChannel;
                 AXL_DALI_OutputPD.dwOutputPD = DALI_Server.dwOutputPD;
