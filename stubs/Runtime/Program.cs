@@ -92,9 +92,8 @@ namespace Runtime
             var t = v.GetType();
             if (v is bool b) return b ? "TRUE" : "FALSE";
             if (t.IsPrimitive) return Convert.ToString(v, CultureInfo.InvariantCulture);
-            var lb = t.GetField("LB");
-            var parts = lb != null
-                ? Enumerable.Range((int)lb.GetRawConstantValue(), (int)t.GetField("UB").GetRawConstantValue() - (int)lb.GetRawConstantValue() + 1).Select(i => $"{name}[{i}]")
+            var parts = t.GetField("Anchor") != null
+                ? Enumerable.Range(Bound(t, "LB"), Bound(t, "UB") - Bound(t, "LB") + 1).Select(i => $"{name}[{i}]")
                 : t.GetFields(BindingFlags.Public | BindingFlags.Instance).Where(f => !f.FieldType.IsPointer).Select(f => $"{name}.{f.Name}");
             return string.Join("\n", parts.Select(p => Print(p) is var s && s.Contains('\n') ? s : $"{p} := {s}"));
         }
@@ -120,13 +119,13 @@ namespace Runtime
             }
             var anchor = type.GetField("Anchor");
             int index = m.Success ? int.Parse(m.Groups[2].Value) : -1;
-            if (!m.Success || anchor == null || index < (int)type.GetField("LB").GetRawConstantValue() || index > (int)type.GetField("UB").GetRawConstantValue())
+            if (!m.Success || anchor == null || index < Bound(type, "LB") || index > Bound(type, "UB"))
                 throw new ArgumentException("unknown name " + path);
             int size = RuntimeHelpers.SizeOf(anchor.FieldType.TypeHandle);
             object element = RuntimeHelpers.GetUninitializedObject(anchor.FieldType);
             fixed (byte* array = &Unsafe.As<Raw>(node).Data, e = &Unsafe.As<Raw>(element).Data)
             {
-                byte* at = array + (index - (int)type.GetField("LB").GetRawConstantValue()) * size;
+                byte* at = array + (index - Bound(type, "LB")) * size;
                 Buffer.MemoryCopy(at, e, size, size);
                 object result = Access(element, m.Groups[3].Value, value);
                 if (value == null) return result;
@@ -134,6 +133,9 @@ namespace Runtime
                 return node;
             }
         }
+
+        /// <summary>LB or UB of an array type, such as DALI_ARR_B_0_63.</summary>
+        private static int Bound(Type array, string name) => (int)array.GetField(name).GetRawConstantValue();
 
         /// <summary>A value as IEC writes it: TRUE, FALSE, 42, -3, 16#FF, 2#101.</summary>
         private static object Parse(string text, Type type)
