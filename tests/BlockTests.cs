@@ -91,6 +91,11 @@ public unsafe class BlockTests
         down.__Init();
         down.__Process(null);
         Assert.Equal(0xFF02, mb.wCommand);
+        mb.xRequest = false;
+        down.bGroupAddress = 16;
+        down.__Process(null);
+        Assert.True(down.xError);
+        Assert.False(mb.xRequest);
 
         mb.xRequest = false;
         var bad = new DALI_DimGroup_V1_00 { udtDaliMailbox = &mb, bGroupAddress = 16, xDimUp = true };

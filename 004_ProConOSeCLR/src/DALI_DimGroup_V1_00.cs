@@ -111,6 +111,8 @@ namespace ProConOS_eCLR
                         udtDaliMailbox->wCommand |= (UInt16)(bGroupAddress << 9);
                     }
                 }
+                // Back to step 0, so the next cycle validates the address again.
+                iStep = 0;
             }
             #endregion
         }
