@@ -2,11 +2,6 @@ namespace ProConOS_eCLR {
 using System;
 using System.Iec61131Lib;
 using Eclr;
-using s = System.Int16;
-using by = System.Byte;
-using w = System.UInt16;
-using d = System.UInt32;
-using b = System.Boolean;
 /// <summary>
 /// Function block driving a lighting bus gateway: activation, lamp discovery, group off, sixteen
 /// scene recalls, ping keep-alive, timeout watch and diagnostics.
@@ -34,10 +29,10 @@ public bool xLightScene13;
 public bool xLightScene14;
 public bool xLightScene15;
 public bool xLightScene16;
-public d dwInputPD;
-public b xActive;
-public b xDaliDiscovered;
-public b xError;
+public uint dwInputPD;
+public bool xActive;
+public bool xDaliDiscovered;
+public bool xError;
 /// <summary>
 /// Diagnostic code, copied into udtDiag.wDiagCode. A mailbox request that fails ends with the
 /// code in its wError.
@@ -48,8 +43,8 @@ public b xError;
 /// 16#0004: a query got no answer (mailbox wError; a gear's wError while its usiErrorCnt is above 0).
 /// 16#0008: a gear's operating minutes reached its diOperatingLimit (the gear's wError).
 /// </summary>
-public w wDiagCode;
-public d dwOutputPD;
+public ushort wDiagCode;
+public uint dwOutputPD;
 public DALI_UDT_SERVER_DIAG udtDiag;
 /// <summary>
 /// Points into device data owned outside this block; it must be assigned before the block runs.
@@ -59,49 +54,49 @@ public unsafe DALI_ARR_UDT_DaliSet* arrDaliData;
 /// Mailbox is also external storage; the pointer is not set anywhere in __Init.
 /// </summary>
 public unsafe DALI_UDT_DaliMailbox* udtDaliMailbox;
-public b xCommNDR;
-public b xCommAnswerNo;
-public by bCommAnswer;
-public b xCommNewCommand;
-public b xCommRepeatCommand;
-public by bCommCommand;
-public b xCommBroadcast;
-public b xCommSelectorBit;
-public by bCommAddr;
-public s iLoop;
-public s iStep;
-public s iOldStep;
-public s iWriteDevNum;
-public s iReadDevNum;
-public s iReadSceneCounter;
+public bool xCommNDR;
+public bool xCommAnswerNo;
+public byte bCommAnswer;
+public bool xCommNewCommand;
+public bool xCommRepeatCommand;
+public byte bCommCommand;
+public bool xCommBroadcast;
+public bool xCommSelectorBit;
+public byte bCommAddr;
+public short iLoop;
+public short iStep;
+public short iOldStep;
+public short iWriteDevNum;
+public short iReadDevNum;
+public short iReadSceneCounter;
 public DALI_ARR_USI_0_63 arrReadDevStep;
 /// <summary>
 /// Requests waiting to be sent to bGroupAdress: [0] all off, [1] to [16] light scene 1 to 16.
 /// </summary>
 public DALI_ARR_X_0_16 arrSceneReq;
 public DALI_ARR_B_0_16 arrGroupReg;
-public s iOldMinutes;
-public b xInit;
-public b EnableConfigurationMode;
-public b ConfigurationModeActive;
-public d ConfigurationInData;
-public b ConfigurationHeartBeatRun;
-public d ConfigurationHeartBeatET;
-public b ConfigurationHeartBeatFailure;
-public b ConfigurationHeartBeat;
-public d ConfigurationOutData;
+public short iOldMinutes;
+public bool xInit;
+public bool EnableConfigurationMode;
+public bool ConfigurationModeActive;
+public uint ConfigurationInData;
+public bool ConfigurationHeartBeatRun;
+public uint ConfigurationHeartBeatET;
+public bool ConfigurationHeartBeatFailure;
+public bool ConfigurationHeartBeat;
+public uint ConfigurationOutData;
 /// <summary>Time in ms that the web interface may leave ConfigurationHeartBeat unchanged.</summary>
-public const d tConfigurationHeartBeat = 10000u;
+public const uint tConfigurationHeartBeat = 10000u;
 /// <summary>Queries that a gear may leave unanswered in a row before it loses xConnect.</summary>
-public const by usiErrorLimit = 5;
+public const byte usiErrorLimit = 5;
 /// <summary>Device data queries of arrReadDevStep 0 to 11; 12 reads the scenes, 13 and 14 are 0 and 1 again.</summary>
-private static readonly by[] arrReadCommand = { 0xA0, 0x90, 0xA1, 0xA2, 0xA3, 0xA4, 0xA5, 0x97, 0x98, 0x99, 0xC0, 0xC1 };
-public s ServerVersion;
-public b xPing_Activate;
-public b xPingTimer;
-public b xPingSend;
-public d udiPingCnt;
-public d tPingInterval;
+private static readonly byte[] arrReadCommand = { 0xA0, 0x90, 0xA1, 0xA2, 0xA3, 0xA4, 0xA5, 0x97, 0x98, 0x99, 0xC0, 0xC1 };
+public short ServerVersion;
+public bool xPing_Activate;
+public bool xPingTimer;
+public bool xPingSend;
+public uint udiPingCnt;
+public uint tPingInterval;
 //////////////////////////////////////////////////////////////////////
 // Function block instances section
 #region DALI_Server_2 Fields
@@ -154,8 +149,8 @@ public R_TRIG R_TRIG_Discover;
 /// <summary>
 /// Previous process-data words, kept for comparison against the current scan.
 /// </summary>
-public d dwOldInputPD;
-public d dwOldOutputPD;
+public uint dwOldInputPD;
+public uint dwOldOutputPD;
 [FUNCTION_BLOCK]
 public RS RS_Timeout;
 [FUNCTION_BLOCK]
@@ -172,49 +167,49 @@ public R_TRIG R_TRIG_Activate_Ping;
 public F_TRIG F_TRIG_Activate_Ping;
 [FUNCTION_BLOCK]
 public TON TON_Interval;
-public s _T_Main_00;
-public s _T_Main_01;
-public s _T_ReadState_00;
+public short _T_Main_00;
+public short _T_Main_01;
+public short _T_ReadState_00;
 /// <summary>
 /// Retained operating minutes live behind this pointer rather than in the block, so they survive
 /// restarts while every other field here is rebuilt by __Init.
 /// </summary>
 [Retain]
 public unsafe __DALI_Server_2* __R;
-public b __temp_1;
-public b __temp_2;
-public d __temp_3;
-public b __temp_4;
-public b __temp_5;
-public b __temp_6;
-public b __temp_7;
-public b __temp_8;
-public b __temp_9;
-public b __temp_10;
-public b __temp_11;
-public b __temp_12;
-public b __temp_13;
-public b __temp_14;
-public b __temp_15;
-public b __temp_16;
-public b __temp_17;
-public b __temp_18;
-public b __temp_19;
-public w __temp_20;
-public w __temp_21;
-public w __temp_22;
-public w __temp_23;
+public bool __temp_1;
+public bool __temp_2;
+public uint __temp_3;
+public bool __temp_4;
+public bool __temp_5;
+public bool __temp_6;
+public bool __temp_7;
+public bool __temp_8;
+public bool __temp_9;
+public bool __temp_10;
+public bool __temp_11;
+public bool __temp_12;
+public bool __temp_13;
+public bool __temp_14;
+public bool __temp_15;
+public bool __temp_16;
+public bool __temp_17;
+public bool __temp_18;
+public bool __temp_19;
+public ushort __temp_20;
+public ushort __temp_21;
+public ushort __temp_22;
+public ushort __temp_23;
 public sbyte __temp_24;
 public sbyte __temp_25;
-public b __temp_26;
-public b __temp_27;
-public b __temp_28;
-public d __temp_29;
-public d __temp_30;
-public d __temp_31;
-public b __temp_32;
-public b __temp_33;
-public b __temp_34;
+public bool __temp_26;
+public bool __temp_27;
+public bool __temp_28;
+public uint __temp_29;
+public uint __temp_30;
+public uint __temp_31;
+public bool __temp_32;
+public bool __temp_33;
+public bool __temp_34;
 // END_VAR section
 #endregion DALI_Server_2 Fields
 
@@ -273,11 +268,11 @@ public unsafe void rctor() {
 // 50 discovery answer, 70 device data answer, 80 configuration mode, 90 module failed,
 // 100 to 159 the frames of a write-back, 160 write-back done.
 public unsafe void __Process(__CSS a) {
-fixed (b* pSceneReq = &arrSceneReq.Anchor)
-fixed (by* pReadDevStep = &arrReadDevStep.Anchor) {
+fixed (bool* pSceneReq = &arrSceneReq.Anchor)
+fixed (byte* pReadDevStep = &arrReadDevStep.Anchor) {
 DALI_UDT_DaliSet* pSet;
 int* pMinutes = &__R->arrOperatingMinutes.Anchor;
-s iMinutes = (s)(PlcClock.Milliseconds / 60000u);
+short iMinutes = (short)(PlcClock.Milliseconds / 60000u);
 // Edges; each request waits in arrSceneReq until it is sent
 R_TRIG_Activate.CLK = xActivate; R_TRIG_Activate.__Process();
 R_TRIG_AllOff.CLK = xAllOff; R_TRIG_AllOff.__Process(); pSceneReq[0] |= R_TRIG_AllOff.Q;
@@ -391,12 +386,12 @@ if (iStep == 10) {
     }
     else if (udtDaliMailbox->xRequest & !udtDaliMailbox->xBusy) {
         udtDaliMailbox->xBusy = true;
-        Send((by)(udtDaliMailbox->wCommand >> 8), (by)udtDaliMailbox->wCommand, udtDaliMailbox->xSendTwice, 30);
+        Send((byte)(udtDaliMailbox->wCommand >> 8), (byte)udtDaliMailbox->wCommand, udtDaliMailbox->xSendTwice, 30);
     }
     else if (iReq <= 16) {
         // OFF or GO TO SCENE n - 1 to the group, or broadcast
         pSceneReq[iReq] = false;
-        Send(bGroupAdress <= 15 ? (by)(0x81 | bGroupAdress << 1) : (by)0xFF, iReq == 0 ? (by)0x00 : (by)(0x0F + iReq), false, 10);
+        Send(bGroupAdress <= 15 ? (byte)(0x81 | bGroupAdress << 1) : (byte)0xFF, iReq == 0 ? (byte)0x00 : (byte)(0x0F + iReq), false, 10);
     }
     else if (xPingSend) {
         xPingSend = false;
@@ -404,7 +399,7 @@ if (iStep == 10) {
     }
     else if (iLoop <= 63) {
         // QUERY CONTROL GEAR PRESENT
-        Send((by)(iLoop << 1 | 1), 0x91, false, 50);
+        Send((byte)(iLoop << 1 | 1), 0x91, false, 50);
     }
     else if (iWriteDevNum <= 63) {
         iStep = 100;
@@ -419,20 +414,20 @@ if (iStep == 10) {
                 pReadDevStep[iReadDevNum] = 0;
             }
             __temp_24 = (sbyte)pReadDevStep[iReadDevNum];
-            Send((by)(iReadDevNum << 1 | 1), __temp_24 == 12 ? (by)(0xB0 + iReadSceneCounter) : arrReadCommand[__temp_24 % 13], false, 70);
+            Send((byte)(iReadDevNum << 1 | 1), __temp_24 == 12 ? (byte)(0xB0 + iReadSceneCounter) : arrReadCommand[__temp_24 % 13], false, 70);
         }
     }
 }
 if (iStep == 20 & !TP_Wait.Q) {
     xCommNewCommand = !xCommNewCommand;
     dwOutputPD = (xCommNewCommand ? 0x01000000u : 0) | (xCommRepeatCommand ? 0x02000000u : 0)
-        | (xCommBroadcast ? 0x00800000u : 0) | (d)bCommAddr << 17 | (xCommSelectorBit ? 0x00010000u : 0) | (d)bCommCommand << 8;
+        | (xCommBroadcast ? 0x00800000u : 0) | (uint)bCommAddr << 17 | (xCommSelectorBit ? 0x00010000u : 0) | (uint)bCommCommand << 8;
     iStep = 21;
 }
 if (iStep == 21) {
     xCommNDR = ((dwInputPD & 0x01000000u) != 0) == xCommNewCommand;
     xCommAnswerNo = (dwInputPD & 0x02000000u) != 0;
-    bCommAnswer = (by)(dwInputPD >> 8);
+    bCommAnswer = (byte)(dwInputPD >> 8);
     if (xCommNDR) {
         __temp_1 = true;
         iStep = iOldStep;
@@ -441,8 +436,8 @@ if (iStep == 21) {
 if (iStep == 30) {
     // The request may have ended already by TON_Timeout
     if (udtDaliMailbox->xBusy) {
-        udtDaliMailbox->wAnswer = xCommAnswerNo ? (w)0 : bCommAnswer;
-        udtDaliMailbox->wError = xCommAnswerNo ? (w)0x0004 : (w)0;
+        udtDaliMailbox->wAnswer = xCommAnswerNo ? (ushort)0 : bCommAnswer;
+        udtDaliMailbox->wError = xCommAnswerNo ? (ushort)0x0004 : (ushort)0;
         udtDaliMailbox->xNewData = true;
         udtDaliMailbox->xRequest = false;
         udtDaliMailbox->xBusy = false;
@@ -458,7 +453,7 @@ if (iStep == 50) {
     pSet = &arrDaliData->Anchor + iLoop;
     pSet->xConnect = !xCommAnswerNo;
     if (pSet->xConnect) {
-        pSet->usiAddress = (by)iLoop;
+        pSet->usiAddress = (byte)iLoop;
         pSet->usiErrorCnt = 0;
         pReadDevStep[iLoop] = 0;
     }
@@ -487,12 +482,12 @@ if (iStep == 70) {
             case 7: pSet->bVersion = bCommAnswer; break;
             case 8: pSet->bDTR = bCommAnswer; break;
             case 9: pSet->usiDeviceType = bCommAnswer; break;
-            case 10: pSet->wGroups = (w)(pSet->wGroups & 0xFF00 | bCommAnswer); break;
-            case 11: pSet->wGroups = (w)(pSet->wGroups & 0x00FF | bCommAnswer << 8); break;
+            case 10: pSet->wGroups = (ushort)(pSet->wGroups & 0xFF00 | bCommAnswer); break;
+            case 11: pSet->wGroups = (ushort)(pSet->wGroups & 0x00FF | bCommAnswer << 8); break;
             case 12:
                 *(&pSet->arrSceneLevel.Anchor + iReadSceneCounter) = bCommAnswer;
                 // bit n of wScenes: scene n is not MASK
-                pSet->wScenes = (w)(pSet->wScenes & ~(1 << iReadSceneCounter) | (bCommAnswer != 255 ? 1 << iReadSceneCounter : 0));
+                pSet->wScenes = (ushort)(pSet->wScenes & ~(1 << iReadSceneCounter) | (bCommAnswer != 255 ? 1 << iReadSceneCounter : 0));
                 break;
         }
         if (__temp_24 == 12) {
@@ -537,21 +532,21 @@ if (iStep >= 100 & iStep < 160) {
             1 => pSet->usiMinLevel,
             2 => pSet->usiSysFailLevel,
             3 => pSet->usiPwrOnLevel,
-            4 => (w)(pSet->bFadeTime_Rate >> 4),
-            _ => (w)(pSet->bFadeTime_Rate & 0x0F),
+            4 => (ushort)(pSet->bFadeTime_Rate >> 4),
+            _ => (ushort)(pSet->bFadeTime_Rate & 0x0F),
         };
-        if (__temp_25 % 2 == 0) Send(0xA3, (by)__temp_20, false, (s)(iStep + 1));
-        else Send((by)(iWriteDevNum << 1 | 1), (by)(0x2A + __temp_25 / 2), true, (s)(iStep + 1));
+        if (__temp_25 % 2 == 0) Send(0xA3, (byte)__temp_20, false, (short)(iStep + 1));
+        else Send((byte)(iWriteDevNum << 1 | 1), (byte)(0x2A + __temp_25 / 2), true, (short)(iStep + 1));
     }
     else if (__temp_25 < 28) {
         __temp_25 -= 12;
-        Send((by)(iWriteDevNum << 1 | 1), (by)(((pSet->wGroups >> __temp_25 & 1) != 0 ? 0x60 : 0x70) + __temp_25), true, (s)(iStep + 1));
+        Send((byte)(iWriteDevNum << 1 | 1), (byte)(((pSet->wGroups >> __temp_25 & 1) != 0 ? 0x60 : 0x70) + __temp_25), true, (short)(iStep + 1));
     }
     else if (__temp_25 % 2 == 0) {
-        Send(0xA3, *(&pSet->arrSceneLevel.Anchor + (__temp_25 - 28) / 2), false, (s)(iStep + 1));
+        Send(0xA3, *(&pSet->arrSceneLevel.Anchor + (__temp_25 - 28) / 2), false, (short)(iStep + 1));
     }
     else {
-        Send((by)(iWriteDevNum << 1 | 1), (by)(0x40 + (__temp_25 - 28) / 2), true, (s)(iStep + 1));
+        Send((byte)(iWriteDevNum << 1 | 1), (byte)(0x40 + (__temp_25 - 28) / 2), true, (short)(iStep + 1));
     }
 }
 if (iStep == 160) {
@@ -568,7 +563,7 @@ for (int n = 0; n <= 63; n++) {
     pSet = &arrDaliData->Anchor + n;
     if (__temp_26 & pSet->xConnect & pSet->usiActLevel > 0) pMinutes[n]++;
     pSet->diOperatingMinutes = pMinutes[n];
-    pSet->wError = (w)((pSet->usiErrorCnt > 0 ? 0x0004 : 0) | (pSet->diOperatingLimit > 0 & pMinutes[n] >= pSet->diOperatingLimit ? 0x0008 : 0));
+    pSet->wError = (ushort)((pSet->usiErrorCnt > 0 ? 0x0004 : 0) | (pSet->diOperatingLimit > 0 & pMinutes[n] >= pSet->diOperatingLimit ? 0x0008 : 0));
 }
 
 // The pause between frames starts when one is done
@@ -582,7 +577,7 @@ udtDiag.wDiagCode = wDiagCode;
 /// <summary>Moves iReadDevNum on to the next connected gear, if there is one.</summary>
 private unsafe void NextReadDev() {
     for (int n = 0; n <= 63; n++) {
-        iReadDevNum = (s)((iReadDevNum + 1) % 64);
+        iReadDevNum = (short)((iReadDevNum + 1) % 64);
         if ((&arrDaliData->Anchor + iReadDevNum)->xConnect) break;
     }
     iReadSceneCounter = 0;
@@ -592,9 +587,9 @@ private unsafe void NextReadDev() {
 /// Sets the next frame (DALI address byte, data byte, sent twice or once) and goes to step 20 to
 /// send it; its answer is handled in step iReturn.
 /// </summary>
-private void Send(by bAddressByte, by bData, b xTwice, s iReturn) {
+private void Send(byte bAddressByte, byte bData, bool xTwice, short iReturn) {
     xCommBroadcast = (bAddressByte & 0x80) != 0;
-    bCommAddr = (by)(bAddressByte >> 1 & 0x3F);
+    bCommAddr = (byte)(bAddressByte >> 1 & 0x3F);
     xCommSelectorBit = (bAddressByte & 0x01) != 0;
     bCommCommand = bData;
     xCommRepeatCommand = xTwice;
