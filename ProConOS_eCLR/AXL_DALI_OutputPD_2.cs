@@ -30,30 +30,30 @@ public class AXL_DALI_OutputPD_2 {
 	/// </summary>
 	public unsafe void __Process(__CSS a)
 	{
-		if ((iChannel == (Int16)1))
+		if (iChannel == 1)
 		{
-			*(((byte*)arrOutputPD) + (Int32)(0)) = BitUtilities.GetByte((Byte)(3), (UInt32)(dwOutputPD));
-			*(((byte*)arrOutputPD) + (Int32)(1)) = BitUtilities.GetByte((Byte)(2), (UInt32)(dwOutputPD));
-			*(((byte*)arrOutputPD) + (Int32)(2)) = BitUtilities.GetByte((Byte)(1), (UInt32)(dwOutputPD));
-			*(((byte*)arrOutputPD) + (Int32)(3)) = BitUtilities.GetByte((Byte)(0), (UInt32)(dwOutputPD));
-			xError = (Boolean)(false);
+			*(((byte*)arrOutputPD) + 0) = BitUtilities.GetByte(3, dwOutputPD);
+			*(((byte*)arrOutputPD) + 1) = BitUtilities.GetByte(2, dwOutputPD);
+			*(((byte*)arrOutputPD) + 2) = BitUtilities.GetByte(1, dwOutputPD);
+			*(((byte*)arrOutputPD) + 3) = BitUtilities.GetByte(0, dwOutputPD);
+			xError = false;
 		}
 		else
 		{
 			// Channel 2 uses bytes 4 to 7 in the same order, so the two channels never overwrite
 			// each other.
-			if ((iChannel == (Int16)2))
+			if (iChannel == 2)
 			{
-				*(((byte*)arrOutputPD) + (Int32)(4)) = BitUtilities.GetByte((Byte)(3), (UInt32)(dwOutputPD));
-				*(((byte*)arrOutputPD) + (Int32)(5)) = BitUtilities.GetByte((Byte)(2), (UInt32)(dwOutputPD));
-				*(((byte*)arrOutputPD) + (Int32)(6)) = BitUtilities.GetByte((Byte)(1), (UInt32)(dwOutputPD));
-				*(((byte*)arrOutputPD) + (Int32)(7)) = BitUtilities.GetByte((Byte)(0), (UInt32)(dwOutputPD));
-				xError = (Boolean)(false);
+				*(((byte*)arrOutputPD) + 4) = BitUtilities.GetByte(3, dwOutputPD);
+				*(((byte*)arrOutputPD) + 5) = BitUtilities.GetByte(2, dwOutputPD);
+				*(((byte*)arrOutputPD) + 6) = BitUtilities.GetByte(1, dwOutputPD);
+				*(((byte*)arrOutputPD) + 7) = BitUtilities.GetByte(0, dwOutputPD);
+				xError = false;
 			}
 			else
 			{
 				// Any other channel writes nothing, and the output area keeps its previous bytes.
-				xError = (Boolean)(true);
+				xError = true;
 			}
 		}
 	}

@@ -59,7 +59,7 @@ namespace ProConOS_eCLR
 			AXL_DALI_InputPD.__Init();
 			// iChannel starts at 1 on cold init only; __RInit does not reset it, so a changed
 			// channel survives a warm restart.
-			this.iChannel = (short) 1;
+			this.iChannel = 1;
 			AXL_DALI_OutputPD.__Init();
 			
 			DALI_Server.__Init();
