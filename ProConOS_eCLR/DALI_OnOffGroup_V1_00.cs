@@ -56,9 +56,7 @@ namespace ProConOS_eCLR
 			{
 				// Valid addresses are 0 to 15 and 255; anything else sets xError and ignores both
 				// edges until corrected.
-				__temp_1 = bGroupAddress > 15;
-				__temp_2 = !(bGroupAddress == 255);
-				if (__temp_1 && __temp_2)
+				if (bGroupAddress > 15 && bGroupAddress != 255)
 				{
 					xError = true;
 				}
@@ -67,9 +65,7 @@ namespace ProConOS_eCLR
 					xError = false;
 					if (R_TRIG_On.Q)
 					{
-						__temp_3 = bGroupAddress >= 0;
-						__temp_4 = bGroupAddress <= 15;
-						if (__temp_3 && __temp_4)
+						if (bGroupAddress >= 0 && bGroupAddress <= 15)
 						{
 							iStep = 1;
 							xBroadcast = false;
@@ -84,9 +80,7 @@ namespace ProConOS_eCLR
 					// command wins.
 					if (R_TRIG_Off.Q)
 					{
-						__temp_5 = bGroupAddress >= 0;
-						__temp_6 = bGroupAddress <= 15;
-						if (__temp_5 && __temp_6)
+						if (bGroupAddress >= 0 && bGroupAddress <= 15)
 						{
 							iStep = 2;
 							xBroadcast = false;
@@ -103,9 +97,7 @@ namespace ProConOS_eCLR
 			{
 				// Waits while another block's request is pending, so the shared command word is
 				// never overwritten.
-				__temp_7 = !(*udtDaliMailbox).xBusy;
-				__temp_8 = !(*udtDaliMailbox).xRequest;
-				if (__temp_7 && __temp_8)
+				if (!(*udtDaliMailbox).xBusy && !(*udtDaliMailbox).xRequest)
 				{
 					if (xBroadcast)
 					{
@@ -116,8 +108,7 @@ namespace ProConOS_eCLR
 						(*udtDaliMailbox).wCommand = 33029;
 						// Group number goes into bits 9 to 12; for group 3, 3 << 9 is 1536, OR'd
 						// into the base value.
-						__temp_9 = (ushort)(bGroupAddress << 9);
-						(*udtDaliMailbox).wCommand = (ushort)((int)(*udtDaliMailbox).wCommand | __temp_9);
+						(*udtDaliMailbox).wCommand = (ushort)((*udtDaliMailbox).wCommand | bGroupAddress << 9);
 					}
 					(*udtDaliMailbox).xRequest = true;
 					// Returning to step 0 right after the request re-arms edge detection for the
@@ -127,9 +118,7 @@ namespace ProConOS_eCLR
 			}
 			else if (iStep == 2)
 			{
-				__temp_10 = !(*udtDaliMailbox).xBusy;
-				__temp_11 = !(*udtDaliMailbox).xRequest;
-				if (__temp_10 && __temp_11)
+				if (!(*udtDaliMailbox).xBusy && !(*udtDaliMailbox).xRequest)
 				{
 					if (xBroadcast)
 					{
@@ -138,8 +127,7 @@ namespace ProConOS_eCLR
 					else
 					{
 						(*udtDaliMailbox).wCommand = 33024;
-						__temp_12 = (ushort)(bGroupAddress << 9);
-						(*udtDaliMailbox).wCommand = (ushort)((int)(*udtDaliMailbox).wCommand | __temp_12);
+						(*udtDaliMailbox).wCommand = (ushort)((*udtDaliMailbox).wCommand | bGroupAddress << 9);
 					}
 					(*udtDaliMailbox).xRequest = true;
 					iStep = 0;

@@ -77,10 +77,8 @@ namespace ProConOS_eCLR {
             TON_Delay.PT = tDelay;
             TON_Delay.__Process();
             if (iStep == 0) {
-                __temp_1 = !udtMailboxData->xBusy & !udtMailboxData->xRequest;
-                if (TON_Delay.Q & __temp_1) {
-                    __temp_3 = (ushort)((iAddr << 1 | 1) << 8 | 0x90);
-                    udtMailboxData->wCommand = __temp_3;
+                if (TON_Delay.Q & !udtMailboxData->xBusy & !udtMailboxData->xRequest) {
+                    udtMailboxData->wCommand = (ushort)((iAddr << 1 | 1) << 8 | 0x90);
                     udtMailboxData->xSendTwice = false;
                     udtMailboxData->xNewData = false;
                     udtMailboxData->xRequest = true;
@@ -92,8 +90,7 @@ namespace ProConOS_eCLR {
                 // Its own answer is taken even after xActivate has fallen
                 if (udtMailboxData->xNewData) {
                     udtMailboxData->xNewData = false;
-                    __temp_2 = udtMailboxData->wError == 0;
-                    if (__temp_2) {
+                    if (udtMailboxData->wError == 0) {
                         *((byte*)arrState + iAddr) = (byte)udtMailboxData->wAnswer;
                     }
                     else {
