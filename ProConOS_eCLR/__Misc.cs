@@ -1,5 +1,3 @@
-using System.Net.Sockets;
-
 namespace ProConOS_eCLR 
 {
 	public struct __Misc 
